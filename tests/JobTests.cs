@@ -21,7 +21,7 @@ public class JobTests
 
 	static Sperm[] Sperms()
 	{
-		return GameObject.FindGameObjectsWithTag("Sperm").Select(g => (Sperm)g.GetComponent(typeof(Sperm))).ToArray();
+		return GameObject.FindGameObjectsWithTag("Sperm").Select(g => g.GetComponent<Sperm>()).ToArray();
 	}
 
 	[Fact]
@@ -181,7 +181,7 @@ public class JobTests
 		Screen.orientation = ScreenOrientation.Portrait;
 		Play("^^");
 		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
-		Cam cam = (Cam)GameObject.FindGameObjectsWithTag("MainCamera")[0].GetComponent(typeof(Cam));
+		Cam cam = GameObject.FindGameObjectsWithTag("MainCamera")[0].GetComponent<Cam>();
 		cam.resurrect();
 		Assert.Equal(0, player.transform.position.y);
 		cam.restart();

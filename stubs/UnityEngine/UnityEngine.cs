@@ -58,7 +58,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.scene.Where(g => g.tag == tag).ToArray(); }
 	}
 

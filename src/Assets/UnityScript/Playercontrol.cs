@@ -85,8 +85,8 @@ public class Playercontrol : MonoBehaviour
 		GameObject[] sperms = GameObject.FindGameObjectsWithTag("Sperm");
 		foreach (GameObject sperm in sperms)
 		{
-			(sperm.GetComponent(typeof(Sperm)) as Sperm).ChangeSpeed(0);
-			(sperm.GetComponent(typeof(Sperm)) as Sperm).stopSwimmingAnimation();
+			sperm.GetComponent<Sperm>().ChangeSpeed(0);
+			sperm.GetComponent<Sperm>().stopSwimmingAnimation();
 		}
 		uVOffsetLoop.changeDoOffset(false);
 		
