@@ -47,8 +47,7 @@ public class SpermController : MonoBehaviour
 	public void MakeSpermAt(Vector3 pos)
 	{
 		//Spawn the sperm with 'instantiate'
-		GameObject newSperm = null;
-		newSperm = (GameObject)Instantiate(sperm, pos, transform.rotation);
+		Instantiate(sperm, pos, transform.rotation);
 	}
 	
 	public void SetRate(float newRate)
