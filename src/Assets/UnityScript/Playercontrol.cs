@@ -92,7 +92,7 @@ public class Playercontrol : MonoBehaviour
 		
 		trail.emit = false;
 		
-		rigidbody.velocity = new Vector3(0,0,0);
+		rigidbody.velocity = Vector3.zero;
 		yield return new WaitForSeconds(1);
 		Resurrect();
 		Restart();
